@@ -1,0 +1,12 @@
+using QFramework;
+using UnityEngine;
+public class GameArchitecture : Architecture<GameArchitecture>
+{
+    protected override void Init()
+    {
+        // QFramework initializes models after Init returns, so GameModel can reach DataBase even
+        // though DataBase is registered second.
+        this.RegisterModel(new GameModel());
+        this.RegisterUtility(new DataBase());
+    }
+}

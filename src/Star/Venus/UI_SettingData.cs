@@ -1,0 +1,11 @@
+using QFramework;
+
+namespace Star.Venus
+{
+	/// <summary>
+	/// Carries no fields; exists only to satisfy the panel's data type.
+	/// </summary>
+	public class UI_SettingData : UIPanelData
+	{
+	}
+}
