@@ -8,5 +8,7 @@ public class GameArchitecture : Architecture<GameArchitecture>
         // though DataBase is registered second.
         this.RegisterModel(new GameModel());
         this.RegisterUtility(new DataBase());
+        this.RegisterSystem<SnakeGame.IGridNodeSystem>(new SnakeGame.GridNodeSystem());
+        this.RegisterSystem<SnakeGame.ISnakeSystem>(new SnakeGame.SnakeSystem());
     }
 }

@@ -1,0 +1,9 @@
+namespace Model
+{
+    /// <summary>
+    /// Sent by CMD_BossDead.
+    /// </summary>
+    public struct Event_BossDead
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace SnakeGame
+{
+    /// <summary>
+    /// Sent when InitGameCommand has placed the snake and the food.
+    /// </summary>
+    public struct GameInitEndEvent
+    {
+    }
+}
