@@ -54,7 +54,7 @@ namespace UnityEngine
             for (int i = 0; i < n && !Application.isQuitting; i++) Frame();
         }
 
-        /// <summary>Empties the scene and the player's queues (between tests).</summary>
+        /// <summary>Empties the scene and the player's queues and starts the clock again (between tests).</summary>
         public static void Reset()
         {
             foreach (var r in roots.ToList()) Kill(r.owner);
@@ -62,6 +62,7 @@ namespace UnityEngine
             destroyQueue.Clear();
             invokes.Clear();
             touching.Clear();
+            time = frameCount = 0;
             nextTouch = null;
             Input.touch = null;
             Application.isQuitting = false;
