@@ -90,13 +90,19 @@ namespace UnityEngine
         public Vector2 size { get => m_Size; set => m_Size = value; }
         public Vector2 offset { get => m_Offset; set => m_Offset = value; }
 
-        /// <summary>The world rectangle, rotation ignored.</summary>
+        int rectFrame = -1;
+        (float, float, float, float) rect;
+
+        /// <summary>The world rectangle, rotation ignored; worked out once a frame, as overlaps are
+        /// checked once a frame (after the tweens) and nothing moves while they are.</summary>
         (float, float, float, float) Rect()
         {
+            if (rectFrame == EnginePlayer.frameCount) return rect;
+            rectFrame = EnginePlayer.frameCount;
             var c = transform.TransformPoint(m_Offset);
             var s = transform.lossyScale;
             float hw = System.Math.Abs(m_Size.x * s.x) / 2, hh = System.Math.Abs(m_Size.y * s.y) / 2;
-            return (c.x - hw, c.y - hh, c.x + hw, c.y + hh);
+            return rect = (c.x - hw, c.y - hh, c.x + hw, c.y + hh);
         }
 
         internal override bool Overlaps(Collider2D other)
