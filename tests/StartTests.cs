@@ -10,19 +10,8 @@ using Xunit;
 /// <summary>The start: InitGame on the first scene's object, through its three paths.</summary>
 public class StartTests : SceneTest
 {
-    /// <summary>InitGame.OnDestroy ends CodeHelper's static loader, meant once per run of the app:
-    /// each test is a new run, so the loader is there again before it starts and after it ends.</summary>
-    static void NewRun() => typeof(CodeHelper).GetField("mResLoader", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, ResLoader.Allocate());
-
-    public override void Dispose()
-    {
-        base.Dispose();
-        NewRun();
-    }
-
     static void StartGame(NetworkReachability net)
     {
-        NewRun();
         Application.internetReachability = net;
         new GameObject("InitGame").AddComponent<InitGame>();
         EnginePlayer.Frame();

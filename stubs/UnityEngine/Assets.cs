@@ -80,7 +80,8 @@ namespace UnityEngine
 
     public class Collider2D : Behaviour
     {
-        internal virtual bool Overlaps(Collider2D other) => false;
+        /// <summary>The world rectangle (x0, y0, x1, y1), rotation ignored.</summary>
+        internal virtual (float, float, float, float) WorldRect() => default;
     }
 
     public class BoxCollider2D : Collider2D
@@ -90,27 +91,12 @@ namespace UnityEngine
         public Vector2 size { get => m_Size; set => m_Size = value; }
         public Vector2 offset { get => m_Offset; set => m_Offset = value; }
 
-        int rectFrame = -1;
-        (float, float, float, float) rect;
-
-        /// <summary>The world rectangle, rotation ignored; worked out once a frame, as overlaps are
-        /// checked once a frame (after the tweens) and nothing moves while they are.</summary>
-        (float, float, float, float) Rect()
+        internal override (float, float, float, float) WorldRect()
         {
-            if (rectFrame == EnginePlayer.frameCount) return rect;
-            rectFrame = EnginePlayer.frameCount;
             var c = transform.TransformPoint(m_Offset);
             var s = transform.lossyScale;
             float hw = System.Math.Abs(m_Size.x * s.x) / 2, hh = System.Math.Abs(m_Size.y * s.y) / 2;
-            return rect = (c.x - hw, c.y - hh, c.x + hw, c.y + hh);
-        }
-
-        internal override bool Overlaps(Collider2D other)
-        {
-            if (!(other is BoxCollider2D b)) return false;
-            var (ax0, ay0, ax1, ay1) = Rect();
-            var (bx0, by0, bx1, by1) = b.Rect();
-            return ax0 < bx1 && bx0 < ax1 && ay0 < by1 && by0 < ay1;
+            return (c.x - hw, c.y - hh, c.x + hw, c.y + hh);
         }
     }
 }

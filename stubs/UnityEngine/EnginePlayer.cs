@@ -54,10 +54,10 @@ namespace UnityEngine
             for (int i = 0; i < n && !Application.isQuitting; i++) Frame();
         }
 
-        /// <summary>Empties the scene and the player's queues and starts the clock again (between tests).</summary>
+        /// <summary>Drops the scene (no script is told) and the player's queues and starts the clock again (between tests).</summary>
         public static void Reset()
         {
-            foreach (var r in roots.ToList()) Kill(r.owner);
+            MarkDestroyed(roots.ToList().SelectMany(Objects).ToList());
             roots.Clear();
             destroyQueue.Clear();
             invokes.Clear();
@@ -129,10 +129,15 @@ namespace UnityEngine
         {
             var cols = roots.ToList().SelectMany(Objects).Where(o => o.activeInHierarchy)
                 .SelectMany(o => o.components.OfType<Collider2D>()).Where(c => c.enabled).ToList();
+            var rects = cols.Select(c => c.WorldRect()).ToList();
             var now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < cols.Count; i++)
                 for (int j = i + 1; j < cols.Count; j++)
-                    if (cols[i].owner != cols[j].owner && cols[i].Overlaps(cols[j])) now.Add((cols[i], cols[j]));
+                {
+                    var (ax0, ay0, ax1, ay1) = rects[i];
+                    var (bx0, by0, bx1, by1) = rects[j];
+                    if (cols[i].owner != cols[j].owner && ax0 < bx1 && bx0 < ax1 && ay0 < by1 && by0 < ay1) now.Add((cols[i], cols[j]));
+                }
             foreach (var (a, b) in now.Where(p => !touching.Contains(p)).ToList())
             {
                 foreach (var m in a.owner.components.OfType<MonoBehaviour>().ToList()) if (m && a && b) Send(m, "OnTriggerEnter2D", b);
@@ -154,13 +159,18 @@ namespace UnityEngine
             Camera.onPostRender?.Invoke(Camera.main);
         }
 
+        static void MarkDestroyed(List<GameObject> all)
+        {
+            foreach (var o in all) { o.destroyed = true; foreach (var c in o.components) c.destroyed = true; }
+        }
+
         static void Kill(GameObject go)
         {
             if (go.destroyed) return;
             var all = Objects(go.transform).ToList();
             foreach (var o in all)
                 foreach (var b in o.components.OfType<MonoBehaviour>().Where(b => b.awoken).ToList()) Send(b, "OnDestroy");
-            foreach (var o in all) { o.destroyed = true; foreach (var c in o.components) c.destroyed = true; }
+            MarkDestroyed(all);
             var t = go.transform;
             if (t.parentT != null) t.parentT.children.Remove(t); else roots.Remove(t);
             invokes.RemoveAll(i => !i.target);
