@@ -90,23 +90,25 @@ namespace QFramework
             return root.Find(level.ToString());
         }
 
-        public UIPanel OpenUI(PanelSearchKeys keys)
+        public UIPanel OpenUI(PanelSearchKeys keys) => Open(keys.PanelType, keys.OpenType, keys.Level, keys.UIData, keys.GameObjName);
+
+        internal UIPanel Open(Type panelType, PanelOpenType openType, UILevel level, IUIData data, string prefabName)
         {
-            var holder = Holder(keys.Level);
+            var holder = Holder(level);
             open.RemoveAll(p => !p);
-            var panel = keys.OpenType == PanelOpenType.Single ? open.FirstOrDefault(p => keys.PanelType.IsInstanceOfType(p)) : null;
+            var panel = openType == PanelOpenType.Single ? open.FirstOrDefault(p => panelType.IsInstanceOfType(p)) : null;
             if (panel != null)
             {
-                panel.Open(keys.UIData, false);
+                panel.Open(data, false);
                 return panel;
             }
-            var name = keys.GameObjName ?? keys.PanelType.Name;
+            var name = prefabName ?? panelType.Name;
             var prefab = loader.LoadSync<GameObject>(name);
             var go = Object.Instantiate(prefab, holder, false);
             go.name = name;
-            panel = (UIPanel)go.GetComponent(keys.PanelType);
+            panel = (UIPanel)go.GetComponent(panelType);
             open.Add(panel);
-            panel.Open(keys.UIData, true);
+            panel.Open(data, true);
             return panel;
         }
     }
@@ -114,24 +116,10 @@ namespace QFramework
     public static class UIKit
     {
         public static T OpenPanel<T>(UILevel canvasLevel = UILevel.Common, IUIData uiData = null, string assetBundleName = null, string prefabName = null) where T : UIPanel =>
-            Open<T>(PanelOpenType.Single, canvasLevel, uiData, assetBundleName, prefabName);
+            (T)UIManager.Instance.Open(typeof(T), PanelOpenType.Single, canvasLevel, uiData, prefabName);
 
         public static T OpenPanel<T>(IUIData uiData, PanelOpenType openType = PanelOpenType.Single, string assetBundleName = null, string prefabName = null) where T : UIPanel =>
-            Open<T>(openType, UILevel.Common, uiData, assetBundleName, prefabName);
-
-        static T Open<T>(PanelOpenType type, UILevel level, IUIData data, string bundle, string prefab) where T : UIPanel
-        {
-            var keys = PanelSearchKeys.Allocate();
-            keys.OpenType = type;
-            keys.Level = level;
-            keys.PanelType = typeof(T);
-            keys.AssetBundleName = bundle;
-            keys.GameObjName = prefab;
-            keys.UIData = data;
-            var panel = (T)UIManager.Instance.OpenUI(keys);
-            keys.Recycle2Cache();
-            return panel;
-        }
+            (T)UIManager.Instance.Open(typeof(T), openType, UILevel.Common, uiData, prefabName);
 
         /// <summary>The open panel of the type, or null.</summary>
         public static T GetPanel<T>() where T : UIPanel => UIManager.Instance.open.OfType<T>().FirstOrDefault(p => p);
