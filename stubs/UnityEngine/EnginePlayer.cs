@@ -247,18 +247,26 @@ namespace UnityEngine
                 if (w.Length == 0 || w[0].StartsWith("#")) continue;
                 float F(int i) => float.Parse(w[i], CultureInfo.InvariantCulture);
                 GameObject At() { var go = Find(w[1]); if (go == null) output.WriteLine("(nothing at " + w[1] + ")"); return go; }
-                switch (w[0])
+                try
                 {
-                    case "wait": Run(F(1)); break;
-                    case "click": { var go = At(); if (go != null) Click(go); break; }
-                    case "press": { var go = At(); if (go != null) Press(go); break; }
-                    case "release": { var go = At(); if (go != null) Release(go); break; }
-                    case "touch": Touch(F(1), F(2)); break;
-                    case "move": Move(F(1), F(2)); break;
-                    case "lift": Lift(); break;
-                    case "show": Show(w.Length > 1 ? w[1] : null, output); break;
-                    case "quit": return;
-                    default: output.WriteLine("unknown command: " + w[0]); break;
+                    switch (w[0])
+                    {
+                        case "wait": Run(F(1)); break;
+                        case "click": { var go = At(); if (go != null) Click(go); break; }
+                        case "press": { var go = At(); if (go != null) Press(go); break; }
+                        case "release": { var go = At(); if (go != null) Release(go); break; }
+                        case "touch": Touch(F(1), F(2)); break;
+                        case "move": Move(F(1), F(2)); break;
+                        case "lift": Lift(); break;
+                        case "show": Show(w.Length > 1 ? w[1] : null, output); break;
+                        case "quit": return;
+                        default: output.WriteLine("unknown command: " + w[0]); break;
+                    }
+                }
+                catch (Exception e)
+                {
+                    // As the engine does, a script's exception is logged and the run goes on.
+                    Debug.LogError(e);
                 }
             }
         }
