@@ -27,9 +27,8 @@ namespace UnityEngine
                 t.localScale = source.transform.lossyScale;
             }
             EnginePlayer.roots.Add(t);
-            bool stays = worldPositionStays;
             copy.activeField = false;
-            t.SetParent(parent, stays);
+            t.SetParent(parent, worldPositionStays);
             copy.activeField = source.activeField;
             if (copy.activeInHierarchy) EnginePlayer.Activated(copy);
             return copy;

@@ -24,12 +24,10 @@ namespace UnityEngine
 
         /// <summary>Game time in seconds; it only advances when frames run.</summary>
         public static double time { get; private set; }
-        public static int frameCount { get; private set; }
 
         /// <summary>Runs one frame, in the order shared/STANDIN.md gives.</summary>
         public static void Frame()
         {
-            frameCount++;
             time += Time.deltaTime;
             Input.touch = nextTouch;
             if (nextTouch is Touch t)
@@ -62,7 +60,7 @@ namespace UnityEngine
             destroyQueue.Clear();
             invokes.Clear();
             touching.Clear();
-            time = frameCount = 0;
+            time = 0;
             nextTouch = null;
             Input.touch = null;
             Application.isQuitting = false;
