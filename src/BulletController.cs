@@ -10,7 +10,6 @@ using UnityEngine;
 /// </summary>
 public class BulletController : MonoBehaviour
 {
-    private GameObject nowFish;
     private void OnTriggerEnter2D(Collider2D other)
     {
         Debug.Log("触发子弹碰撞,打到"+other.tag);
@@ -26,7 +25,7 @@ public class BulletController : MonoBehaviour
         }
         var parent = this.transform.parent.gameObject;
         // The collider is a child of the fish, so the fish object is the collider's parent.
-        nowFish = other.transform.parent.gameObject;
+        var nowFish = other.transform.parent.gameObject;
 
 
         FishController fishController = nowFish.GetComponent<FishController>();
@@ -37,9 +36,10 @@ public class BulletController : MonoBehaviour
             var fishDragonB = nowFish.GetComponent<UnityArmatureComponent>();
             // Plays "si" twice; the listener below runs when it completes.
             fishDragonB.animation.Play("si", 2);
-            // FishDeadListener reads nowFish, so a second hit before completion overwrites it and
-            // the first fish's listener then acts on the new fish.
-            fishDragonB.AddEventListener(EventObject.COMPLETE, FishDeadListener);
+            // Each hit has its own fish and listener, so later hits of this bullet leave them alone.
+            ListenerDelegate<EventObject> listener = null;
+            listener = (string type, EventObject eventObject) => FishDeadListener(nowFish, listener);
+            fishDragonB.AddEventListener(EventObject.COMPLETE, listener);
         }
         else
         {
@@ -125,14 +125,13 @@ public class BulletController : MonoBehaviour
     }
 
     /// <summary>
-    /// Removes itself first so a replayed animation does not call it again, then sends the fish
-    /// back to its start.
+    /// Removes the hit's own listener first so a replayed animation does not call it again, then
+    /// sends that fish back to its start.
     /// </summary>
-    private void FishDeadListener(string type, EventObject eventobject)
+    private void FishDeadListener(GameObject nowFish, ListenerDelegate<EventObject> listener)
     {
-        nowFish.GetComponent<UnityArmatureComponent>().RemoveEventListener(EventObject.COMPLETE, FishDeadListener);
+        nowFish.GetComponent<UnityArmatureComponent>().RemoveEventListener(EventObject.COMPLETE, listener);
         nowFish.GetComponent<FishController>().ReStart();
-        nowFish = null;
 
     }
 }

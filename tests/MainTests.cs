@@ -222,26 +222,36 @@ public class MainTests : SceneTest
         Assert.Equal(50, m.role.Find("zidan(Clone)").localScale.x, 2);
     }
 
+    /// <summary>Dives with the schools out of the shots' way.</summary>
+    static Main DiveForHits()
+    {
+        var m = Dive();
+        m.fishGroupInit.localPosition += new Vector3(0, 5000);
+        return m;
+    }
+
+    /// <summary>Fires weapon 1 and puts the one shot on each target for a frame in turn.</summary>
+    static void Hit(Main m, params Transform[] targets)
+    {
+        EnginePlayer.Run(1.1f);
+        EnginePlayer.Touch(1729, 112);
+        EnginePlayer.Lift();
+        EnginePlayer.Run(0.25f);
+        var bullet = m.role.Find("zidan(Clone)");
+        foreach (var target in targets) { bullet.position = target.position; EnginePlayer.Frame(); }
+        bullet.position = World(1729, 112);
+    }
+
+    static Transform SchoolFish(Main m) =>
+        Children(m.fishGroupInit.GetChild(0).Find("fish3")).First(f => f.name != "Colider" && f.gameObject.activeSelf);
+
     [Fact]
     public void BulletsStopFishKillSchoolFishAndBringTreasureToTheBag()
     {
-        var m = Dive();
-        // The schools go out of the shots' way; each shot is then put on its target.
-        m.fishGroupInit.localPosition += new Vector3(0, 5000);
-        void Hit(Transform target)
-        {
-            EnginePlayer.Run(1.1f);
-            EnginePlayer.Touch(1729, 112);
-            EnginePlayer.Lift();
-            EnginePlayer.Run(0.25f);
-            var bullet = m.role.Find("zidan(Clone)");
-            bullet.position = target.position;
-            EnginePlayer.Frame();
-            bullet.position = World(1729, 112);
-        }
+        var m = DiveForHits();
 
         var fish = m.fishGroup1.GetChild(0).Find("fish2");
-        Hit(fish.Find("Colider"));
+        Hit(m, fish.Find("Colider"));
         var word = fish.parent.Find("word");
         Assert.True(word.gameObject.activeSelf);
         Assert.Equal(("si", 2), (Arm(fish).animation.clip, Arm(fish).animation.playTimes));
@@ -252,8 +262,8 @@ public class MainTests : SceneTest
         Assert.Equal(new Vector3(2200, 1100, 0), fish.localPosition);
 
         var school = m.fishGroupInit.GetChild(0);
-        var one = Children(school.Find("fish3")).First(f => f.name != "Colider" && f.gameObject.activeSelf);
-        Hit(one.Find("Colider"));
+        var one = SchoolFish(m);
+        Hit(m, one.Find("Colider"));
         var place = one.position;
         Assert.False(one.gameObject.activeSelf);
         var dying = school.Find(one.name + "(Clone)");
@@ -266,7 +276,7 @@ public class MainTests : SceneTest
         Assert.False(dying || wordCopy);
 
         var chest = Children(m.Aquatic.Find("bao")).First(b => b.gameObject.activeSelf);
-        Hit(chest);
+        Hit(m, chest);
         Assert.False(chest.Find("bao").gameObject.activeSelf);
         var flying = m.Aquatic.Find("bao/" + chest.name + "(Clone)");
         EnginePlayer.Run(0.6f);
@@ -279,6 +289,18 @@ public class MainTests : SceneTest
         for (int i = 0; flying && i < 120; i++) { last = flying.position; EnginePlayer.Frame(); }
         Assert.False(flying);
         Assert.True((last - m.btnBag.transform.position).magnitude < 5);
+    }
+
+    [Fact]
+    public void AStoppedFishSwimsAgainFromItsStartThoughTheShotHitAnotherFish()
+    {
+        var m = DiveForHits();
+        var fish = m.fishGroup1.GetChild(0).Find("fish2");
+        Hit(m, fish.Find("Colider"), SchoolFish(m).Find("Colider"));
+        for (int i = 0; i < 150 && Arm(fish).animation.playing; i++) EnginePlayer.Frame();
+        Assert.Equal(new Vector3(2200, 1100, 0), fish.localPosition);
+        EnginePlayer.Frame();
+        Assert.NotEqual(new Vector3(2200, 1100, 0), fish.localPosition);
     }
 
     [Fact]

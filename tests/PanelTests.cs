@@ -63,22 +63,6 @@ public class PanelTests : SceneTest
     }
 
     [Fact]
-    public void LogoOpensMainAfterTwoSeconds()
-    {
-        Audio(true);
-        MusicManager.Instance.StopMusic();
-        WindowManager.Instance.OpenUI<Logo>(UILevel.PopUI);
-        EnginePlayer.Run(1.9f);
-        Assert.NotNull(UIKit.GetPanel<Logo>());
-        Assert.Null(UIKit.GetPanel<Main>());
-        EnginePlayer.Run(0.2f);
-        Assert.Null(UIKit.GetPanel<Logo>());
-        Assert.NotNull(UIKit.GetPanel<Main>());
-        Assert.Equal("1", AudioKit.Music.clip.name);
-        Assert.True(AudioKit.Music.playing);
-    }
-
-    [Fact]
     public void SimpleTipsOpenOneWordTipsEach_GoneAfterTwoSeconds()
     {
         CodeHelper.SimpleTips(100);

@@ -21,6 +21,7 @@ public class StartTests : SceneTest
     public void WithNetworkShowsLogoThenMainAndSdkRefusalsQuit()
     {
         AudioKit.Settings.IsSoundOn.Value = AudioKit.Settings.IsMusicOn.Value = AudioKit.Settings.IsVoiceOn.Value = true;
+        MusicManager.Instance.StopMusic();
         AtlasManager.Instance.Dispose();
         LGAbsRealName.AntiAddictionCallback = null;
         LGAbsRealName.GlobalRealNameFailCallback = null;
@@ -35,6 +36,10 @@ public class StartTests : SceneTest
         EnginePlayer.Run(0.1f);
         Assert.Null(UIKit.GetPanel<Logo>());
         Assert.NotNull(UIKit.GetPanel<Main>());
+        // Main's music is set but kept silent, since the start switched music off.
+        Assert.False(AudioKit.Music.playing);
+        AudioKit.Settings.IsMusicOn.Value = true;
+        Assert.Equal(("1", true), (AudioKit.Music.clip.name, AudioKit.Music.playing));
 
         Assert.Contains("绑定实名认证成功的回调", Logged(() => LGAbsRealName.GlobalRealNameSuccessCallback(true, "")));
         Assert.False(Application.isQuitting);
