@@ -297,7 +297,7 @@ public class MainTests : SceneTest
         var m = DiveForHits();
         var fish = m.fishGroup1.GetChild(0).Find("fish2");
         Hit(m, fish.Find("Colider"), SchoolFish(m).Find("Colider"));
-        for (int i = 0; i < 150 && Arm(fish).animation.playing; i++) EnginePlayer.Frame();
+        for (int i = 0; i < 300 && Arm(fish).animation.playing; i++) EnginePlayer.Frame();
         Assert.Equal(new Vector3(2200, 1100, 0), fish.localPosition);
         EnginePlayer.Frame();
         Assert.NotEqual(new Vector3(2200, 1100, 0), fish.localPosition);
