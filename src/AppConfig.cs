@@ -62,11 +62,12 @@ public class AppConfig {
         APPLEFT = APPDHALFW - (int)((APPW >> 1) * APPSCALERATE);
         APPRIGHT = (int)(APPW * APPSCALERATE) + APPLEFT;
         float scaler = APPW * 1.0f / APPH;
-        // Screens wider than 1.775:1 widen AppMAXW in proportion, e.g. ratio 2.13 gives about
-        // 1363.
-        if (scaler > 1.775f)
+        float designScaler = APPDW * 1.0f / APPDH;
+        // Screens wider than the 2778x1284 design widen AppMAXW in proportion, e.g. ratio 2.5
+        // gives about 3210.
+        if (scaler > designScaler)
         {
-            AppMAXW = (int)(1136 * (scaler / 1.775f));
+            AppMAXW = (int)(APPDW * (scaler / designScaler));
             APPOFFSETX = APPDHALFW - (AppMAXW >> 1);
         }
     }

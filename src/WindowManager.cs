@@ -112,19 +112,20 @@ public class WindowManager : Singleton<WindowManager>
 
     private void GaussianBlur<T>(T ui) where T : UIPanel
     {
-		// Only panels with NeedGaussianBlur are affected. They stay hidden until the blurred
-		// screenshot arrives and are shown together with it.
+		// Only panels with NeedGaussianBlur and a blur_bg child are affected. They stay hidden
+		// until the blurred screenshot arrives and are shown together with it.
 		if (ui.gameObject.transform.GetComponent<NeedGaussianBlur>())
 		{
-			ui.gameObject.SetActive(false);
 			if (this.blur_bg_rt != null)
 			{
 				RenderTexture.ReleaseTemporary(this.blur_bg_rt);
+				this.blur_bg_rt = null;
 			}
 
 			var bgTransform = ui.transform.Find("blur_bg");
 			this.bg_obj = bgTransform ? bgTransform.gameObject : null;
 			if (!this.bg_obj) return;
+			ui.gameObject.SetActive(false);
 			this.bg_obj.SetActive(true);
 			this.bg_raw = this.bg_obj.GetComponent<RawImage>();
 			// The backdrop stays fully transparent until the texture is assigned, then becomes
@@ -134,7 +135,7 @@ public class WindowManager : Singleton<WindowManager>
 			{
 				// If the panel is gone when the screenshot arrives, the texture is released here
 				// instead of kept.
-				if (ui.gameObject != null)
+				if (ui != null)
 				{
 					this.blur_bg_rt = rt;
 					this.bg_raw.texture = this.blur_bg_rt;

@@ -1,8 +1,33 @@
+using System.Collections.Generic;
+using System.Globalization;
 using SDATA;
 using Xunit;
 
 public class DataTableTests : SceneTest
 {
+    class Decimals { internal int _id; internal float _f; internal double _d; internal List<float> _fs = new List<float>(); internal List<double> _ds = new List<double>(); }
+
+    [Fact]
+    public void DecimalsReadWithAPointOnACommaLocale()
+    {
+        var old = CultureInfo.CurrentCulture;
+        var comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        comma.NumberFormat.NumberDecimalSeparator = ",";
+        comma.NumberFormat.NumberGroupSeparator = ".";
+        CultureInfo.CurrentCulture = comma;
+        try
+        {
+            string text = "id\tf\td\tfs\tds\n1\t0.5\t2.25\t1.5_3\t0.1_4\n";
+            var dic = new Dictionary<int, Decimals>();
+            DataUtil.ReadTable(ref text, "decimals", ref dic, "id");
+            var row = dic[1];
+            Assert.Equal((0.5f, 2.25), (row._f, row._d));
+            Assert.Equal(new[] { 1.5f, 3f }, row._fs);
+            Assert.Equal(new[] { 0.1, 4 }, row._ds);
+        }
+        finally { CultureInfo.CurrentCulture = old; }
+    }
+
     [Fact]
     public void TablesLoadFromTheirFiles()
     {

@@ -100,6 +100,8 @@ public class HelperTests : SceneTest
     {
         AppConfig.Init();
         Assert.Equal((1f, 0, 2778), (AppConfig.APPSCALERATE, AppConfig.APPLEFT, AppConfig.APPRIGHT));
+        // The screen has the design's own shape, so nothing is widened or shifted.
+        Assert.Equal((2778, 0), (AppConfig.AppMAXW, AppConfig.APPOFFSETX));
         Assert.True(AppConfig.IsInScreen(0.5f, 0.5f));
         Assert.True(AppConfig.IsInScreen(2777.5f, 1283.5f));
         Assert.False(AppConfig.IsInScreen(0, 1));

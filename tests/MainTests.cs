@@ -220,6 +220,19 @@ public class MainTests : SceneTest
         EnginePlayer.Touch(1729, 112);
         EnginePlayer.Lift();
         Assert.Equal(50, m.role.Find("zidan(Clone)").localScale.x, 2);
+
+        // The bag during weapon 3's fire stops it; the lift then fires weapon 1.
+        EnginePlayer.Run(1.5f);
+        EnginePlayer.Click(m.btnBag.gameObject);
+        EnginePlayer.Click(m.btnBag.gameObject);
+        EnginePlayer.Touch(1729, 112);
+        EnginePlayer.Run(0.5f);
+        EnginePlayer.Click(m.btnBag.gameObject);
+        Assert.False(fire.gameObject.activeSelf);
+        EnginePlayer.Run(1.5f);
+        Assert.DoesNotContain(Children(m.role), t => t.name.StartsWith("zidan"));
+        EnginePlayer.Lift();
+        Assert.NotNull(m.role.Find("zidan(Clone)"));
     }
 
     /// <summary>Dives with the schools out of the shots' way.</summary>
@@ -325,6 +338,30 @@ public class MainTests : SceneTest
         Assert.Equal("1m", Depth());
         Assert.True(m.weapon.gameObject.activeSelf);
         Assert.All(Enumerable.Range(1, 5).Select(i => Bubble(m, i)), b => Assert.True(b.gameObject.activeSelf && b.armature.GetSlot("pao_1").displayIndex == 0));
+    }
+
+    [Fact]
+    public void BackWhileBubblesAppearOrWeaponThreeFiresLeavesNeitherRunning()
+    {
+        var m = Open();
+        EnginePlayer.Click(m.btnStart.gameObject);
+        EnginePlayer.Run(2.5f);
+        Assert.Equal("chuxian", Bubble(m, 5).animation.clip);
+        EnginePlayer.Click(m.btnBack.gameObject);
+        EnginePlayer.Run(3);
+        // The next dive drains once: two ticks on o5 by 17 s.
+        EnginePlayer.Click(m.btnStart.gameObject);
+        EnginePlayer.Run(17);
+        Assert.Equal(2, Bubble(m, 5).armature.GetSlot("pao_1").displayIndex);
+
+        EnginePlayer.Click(m.btnBag.gameObject);
+        EnginePlayer.Click(m.btnBag.gameObject);
+        EnginePlayer.Touch(1729, 112);
+        EnginePlayer.Run(0.5f);
+        EnginePlayer.Click(m.btnBack.gameObject);
+        EnginePlayer.Run(1.5f);
+        Assert.False(m.weapon3.transform.Find("effect").gameObject.activeSelf);
+        Assert.DoesNotContain(Children(m.role), t => t.name.StartsWith("zidan"));
     }
 
     [Fact]

@@ -131,6 +131,11 @@ public class PanelTests : SceneTest
         Assert.Contains("privacy settings window", Logged(() => EnginePlayer.Click(s.BtnSetting.gameObject)));
         EnginePlayer.Click(s.BtnClose.gameObject);
         Assert.Null(UIKit.GetPanel<UI_Setting>());
+        // Opened again with sound on, it shows the button that mutes.
+        Audio(true);
+        s = WindowManager.Instance.OpenUI<UI_Setting>();
+        EnginePlayer.Frame();
+        Assert.Equal((true, false), (s.BtnOn.gameObject.activeSelf, s.BtnOff.gameObject.activeSelf));
     }
 
     [Fact]

@@ -13,8 +13,8 @@ public class WashTests : SceneTest
 
     static string Sprite(Button b) => b.GetComponent<Image>().sprite.name;
 
-    /// <summary>Taps the item, runs frames until its reward card has popped in and checks the card; gives the clips the armature played.</summary>
-    List<string> Flow(Button item, Transform armature, string name, int n, string icon)
+    /// <summary>Taps the item (and, 2 s on, another that must wait), runs frames until its reward card has popped in and checks the card; gives the clips the armature played.</summary>
+    List<string> Flow(Button item, Transform armature, string name, int n, string icon, Button tappedMidway = null)
     {
         var anim = armature.GetComponent<UnityArmatureComponent>().animation;
         var clips = new List<string>();
@@ -22,6 +22,7 @@ public class WashTests : SceneTest
         for (int i = 0; i < 900 && !w.get.gameObject.activeSelf; i++)
         {
             EnginePlayer.Frame();
+            if (i == 120 && tappedMidway != null) EnginePlayer.Click(tappedMidway.gameObject);
             if (anim.playing && clips.LastOrDefault() != anim.clip) clips.Add(anim.clip);
         }
         EnginePlayer.Run(2f);
@@ -40,7 +41,7 @@ public class WashTests : SceneTest
         EnginePlayer.Click(w.btn_sell.gameObject);
         Assert.False(w.btnBox.gameObject.activeSelf || w.get.gameObject.activeSelf);
 
-        Assert.Equal(open, Flow(w.btnBei1, w.beiArmature, "小珍珠", 100, "icon_zhenzhu_2"));
+        Assert.Equal(open, Flow(w.btnBei1, w.beiArmature, "小珍珠", 100, "icon_zhenzhu_2", w.btnBei2));
         Assert.True(w.zhenzhu.gameObject.activeSelf);
         Assert.False(w.btnBei1.transform.parent.gameObject.activeSelf);
         EnginePlayer.Click(w.btn_sell.gameObject);
@@ -58,7 +59,8 @@ public class WashTests : SceneTest
         };
         foreach (var (btn, arm, name, n, icon, clips) in kept)
         {
-            Assert.Equal(clips, Flow(btn, arm, name, n, icon));
+            // The second ring and bracelet are tapped while the first is in the wash, and flow next.
+            Assert.Equal(clips, Flow(btn, arm, name, n, icon, btn == w.btnRing1 ? w.btnRing2 : btn == w.btnBracelet1 ? w.btnBracelet2 : null));
             Assert.Equal(icon, Sprite(btn));
             EnginePlayer.Click(w.btn_toBag.gameObject);
             Assert.False(w.get.gameObject.activeSelf);

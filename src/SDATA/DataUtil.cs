@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Reflection;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using QFramework;
 using System.Text.RegularExpressions;
 using QAssetBundle;
@@ -57,7 +58,7 @@ namespace SDATA
                         // name, and every row needs at least as many cells as the header.
                         FieldInfo f = type.GetField("_" + title[j], BindingFlags.Instance | BindingFlags.NonPublic);//获取目标的非公有实例字段
                         // Scalar cells go through Parse, so an empty or non-numeric cell in a
-                        // numeric column throws.
+                        // numeric column throws; decimals are read with a point on any locale.
                         if (f.FieldType.Equals(typeof(Int32)))
                         {
                             f.SetValue(t, Int32.Parse(line[j]));
@@ -68,11 +69,11 @@ namespace SDATA
                         }
                         else if (f.FieldType.Equals(typeof(float)))
                         {
-                            f.SetValue(t, (float)float.Parse(line[j]));
+                            f.SetValue(t, (float)float.Parse(line[j], CultureInfo.InvariantCulture));
                         }
                         else if ((f.FieldType.Equals(typeof(double))))
                         {
-                            f.SetValue(t, Double.Parse(line[j]));
+                            f.SetValue(t, Double.Parse(line[j], CultureInfo.InvariantCulture));
                         }
                         else if ((f.FieldType.Equals(typeof(long))))
                         {
@@ -105,7 +106,7 @@ namespace SDATA
                             List<float> arr = (List<float>)Convert.ChangeType(f.GetValue(t), f.FieldType);
                             for (int k = 0; k < strs.Length; k++)
                             {
-                                arr.Add((float)float.Parse(strs[k]));
+                                arr.Add((float)float.Parse(strs[k], CultureInfo.InvariantCulture));
                             }
                         }
                         else if ((f.FieldType.Equals(typeof(List<double>))))
@@ -114,7 +115,7 @@ namespace SDATA
                             List<double> arr = (List<double>)Convert.ChangeType(f.GetValue(t), f.FieldType);
                             for (int k = 0; k < strs.Length; k++)
                             {
-                                arr.Add(Double.Parse(strs[k]));
+                                arr.Add(Double.Parse(strs[k], CultureInfo.InvariantCulture));
                             }
                         }
                         else if ((f.FieldType.Equals(typeof(List<String>))))

@@ -178,6 +178,12 @@ namespace Star.Venus
 			// later shows the chosen weapon.
 			btnBag.onClick.AddListener(() =>
 			{
+				// A second Shoot stops weapon 3's repeating fire, so it does not go on from the
+				// hidden weapon.
+				if (weaponId == 3 && isShooting)
+				{
+					Shoot(clickPoint, 0);
+				}
 				var wearpon = weapon.gameObject;
 				if (weaponId == 2)
 				{
@@ -479,12 +485,18 @@ namespace Star.Venus
 		}
 
 		/// <summary>
-		/// Stops the oxygen drain first, so no more bubbles burst on the boat. The layers then go
-		/// back to their resting Y values and the role climbs back before the city UI returns.
+		/// Stops the oxygen drain first, so no more bubbles burst on the boat, as well as weapon 3's
+		/// fire and the drain that the bubbles' appear animation would still start. The layers then
+		/// go back to their resting Y values and the role climbs back before the city UI returns.
 		/// </summary>
 		private void BackToBoat()
 		{
 			CancelInvoke("UseO2");
+			if (weaponId == 3 && isShooting)
+			{
+				Shoot(clickPoint, 0);
+			}
+			role.Find("o2/o5").GetComponent<UnityArmatureComponent>().RemoveEventListener(EventObject.COMPLETE, O2Complete);
 			UI_sea.gameObject.SetActive(false);
 			bg.gameObject.transform.DOLocalMoveY(0,0.5f).SetEase(Ease.Linear);
 			Aquatic.gameObject.transform.DOLocalMoveY(aquaticY1,0.5f).SetEase(Ease.Linear);

@@ -31,8 +31,8 @@ namespace Star.Venus
 				BtnOn.gameObject.SetActive(false);
 				BtnOff.gameObject.SetActive(true);
 			});
-			// Restores all three channels and swaps back; the starting visibility of both buttons
-			// comes from the panel layout.
+			// Restores all three channels and swaps back; the panel opens showing the button for
+			// the sound's current state.
 			BtnOff.onClick.AddListener(() =>
 			{
 				AudioKit.Settings.IsSoundOn.Value = true;
@@ -41,6 +41,8 @@ namespace Star.Venus
 				BtnOn.gameObject.SetActive(true);
 				BtnOff.gameObject.SetActive(false);
 			});
+			BtnOn.gameObject.SetActive(AudioKit.Settings.IsSoundOn.Value);
+			BtnOff.gameObject.SetActive(!AudioKit.Settings.IsSoundOn.Value);
 		}
 		
 		protected override void OnOpen(IUIData uiData = null)

@@ -199,10 +199,15 @@ namespace Star.Venus
 
 		/// <summary>
 		/// Bracelet flow: clone flies up, then daiji, kai_1, kai_2 and kai_3 play before the reward
-		/// shows. Count and type are reset per tap.
+		/// shows. Count and type are reset per tap; a tap while a bracelet is in the wash (its type
+		/// not yet back to 0) is ignored.
 		/// </summary>
 		private void WashBracelet(int type, Button btn)
 		{
+			if (braceletType != 0)
+			{
+				return;
+			}
 			braceletType = type;
 			braceletCount = 0;
 			UnityArmatureComponent armature = braceletArmature.GetComponent<UnityArmatureComponent>();
@@ -301,6 +306,7 @@ namespace Star.Venus
 						GetEnd("白银手镯", 500, "icon_gudong2_1", btnBracelet2);
 						break;
 					}
+					braceletType = 0;
 					// Moves the background back up, reversing the earlier -267 slide.
 					transform.Find("bg").gameObject.transform.DOLocalMoveY(280f, 0.5f);
 					break;
@@ -314,6 +320,10 @@ namespace Star.Venus
 		/// </summary>
 		private void WashRing(int type, Button btn)
 		{
+			if (ringType != 0)
+			{
+				return;
+			}
 			ringType = type;
 			ringCount = 0;
 			UnityArmatureComponent armature = ringArmature.GetComponent<UnityArmatureComponent>();
@@ -415,15 +425,21 @@ namespace Star.Venus
 					GetEnd("红宝石戒指", 1000, "icon_gudong1_4", btnRing4);
 					break;
 				}
+				ringType = 0;
 				transform.Find("bg").gameObject.transform.DOLocalMoveY(280f, 0.5f);
 			}
 		}
 
 		/// <summary>
-		/// Shell flow: daiji, then kai, then the reward. It has no stage counter.
+		/// Shell flow: daiji, then kai, then the reward. It has no stage counter; like the rings and
+		/// bracelets, one shell opens at a time.
 		/// </summary>
 		private void OpenBei(int type, Button btn)
 		{
+			if (beiType != 0)
+			{
+				return;
+			}
 			beiType = type;
 			UnityArmatureComponent armature = beiArmature.GetComponent<UnityArmatureComponent>();
 			GameObject obj = btn.gameObject;
@@ -485,6 +501,7 @@ namespace Star.Venus
 				btnBei2.gameObject.SetActive(value: true);
 				GetEnd("黑珍珠", 1000, "icon_zhenzhu_1", btnBei2);
 			}
+			beiType = 0;
 			transform.Find("bg").gameObject.transform.DOLocalMoveY(280f, 0.5f);
 		}
 
@@ -549,16 +566,18 @@ namespace Star.Venus
 			this.icon.gameObject.SetActive(value: false);
 			UnityArmatureComponent dragon = jianding.GetComponent<UnityArmatureComponent>();
 			dragon.animation.Play("kaishi", 1);
-			// Each call adds another "complete" listener to jianding without removing the earlier
-			// ones.
-			dragon.AddEventListener("complete", delegate
+			// The listener removes itself, so the listeners of earlier cards do not pile up.
+			ListenerDelegate<EventObject> kaishiEnd = null;
+			kaishiEnd = delegate
 			{
+				dragon.RemoveEventListener("complete", kaishiEnd);
 				// A play count of -1 loops daiji without end, so this listener is not triggered
 				// again by a finished loop.
 				dragon.animation.Play("daiji", -1);
 				btn_toBag.transform.DOLocalMoveX(-285f, 0.5f);
 				btn_sell.transform.DOLocalMoveX(300f, 0.5f);
-			});
+			};
+			dragon.AddEventListener("complete", kaishiEnd);
 			// Scaling an already tiny icon to 0.01 over 1 s only delays the pop-in.
 			this.icon.transform.DOScale(0.01f, 1f).OnComplete(delegate
 			{
