@@ -9,7 +9,7 @@ using QFramework.Example;
 public class CodeHelper
 {
 	/// <summary>
-	/// Shared by every SetShader call. OnDestory recycles it and sets it to null, so grey shading
+	/// Shared by every SetShader call. OnDestroy recycles it and sets it to null, so grey shading
 	/// must not run after that.
 	/// </summary>
 	private static ResLoader mResLoader = ResLoader.Allocate();
@@ -242,11 +242,11 @@ public class CodeHelper
     {
     }
 	//道具说明通用提示
-	public static void ShowTips(Transform transfrom, string name, string desc)
+	public static void ShowTips(Transform transform, string name, string desc)
 	{
 
 	}
-	public static void ShowTips(Transform transfrom, string name, List<DataDrop> gift)
+	public static void ShowTips(Transform transform, string name, List<DataDrop> gift)
 	{
 	}
 	public static void GiftTips(List<int> giftList, int title = 136)
@@ -438,7 +438,7 @@ public class CodeHelper
 		}
 	}
 
-	public static void OnDestory()
+	public static void OnDestroy()
 	{
 		mResLoader.Recycle2Cache();
 		mResLoader = null;

@@ -126,23 +126,23 @@ public class DivingController : MonoBehaviour
             if(aquatic.transform.localPosition.y > 2778)
             {
                 aquatic.transform.DOLocalMoveY(aquatic2.transform.localPosition.y - 2778, 0);
-                UIKit.GetPanel<Main>().ChagngeFish(1, depth);
+                UIKit.GetPanel<Main>().ChangeFish(1, depth);
             }
             else if (aquatic.transform.localPosition.y < -2778)
             {
                 aquatic.transform.DOLocalMoveY(aquatic2.transform.localPosition.y + 2778, 0);
-                UIKit.GetPanel<Main>().ChagngeFish(1, depth);
+                UIKit.GetPanel<Main>().ChangeFish(1, depth);
             }
 
             if (aquatic2.transform.localPosition.y > 2778)
             {
                 aquatic2.transform.DOLocalMoveY(aquatic.transform.localPosition.y - 2778, 0);
-                UIKit.GetPanel<Main>().ChagngeFish(2, depth);
+                UIKit.GetPanel<Main>().ChangeFish(2, depth);
             }
             else if (aquatic2.transform.localPosition.y < -2778)
             {
                 aquatic2.transform.DOLocalMoveY(aquatic.transform.localPosition.y + 2778, 0);
-                UIKit.GetPanel<Main>().ChagngeFish(2, depth);
+                UIKit.GetPanel<Main>().ChangeFish(2, depth);
             }
         }
         

@@ -160,6 +160,6 @@ public class InitGame : MonoBehaviour
         loader.Recycle2Cache();
         // Set to null after recycling so the loader is not used again.
         loader = null;
-        CodeHelper.OnDestory();
+        CodeHelper.OnDestroy();
     }
 }

@@ -790,7 +790,7 @@ namespace Star.Venus
 		/// other value), using the depth bands &lt;20, &lt;40, &lt;60 and &lt;80, with one single
 		/// fish beyond 80. The old fish are destroyed before the new ones are made.
 		/// </summary>
-		public void ChagngeFish(int type,float depth)
+		public void ChangeFish(int type,float depth)
 		{
 			var aqua = type == 1 ? Aquatic.transform.Find("bao").gameObject : Aquatic2.transform.Find("bao").gameObject;
 			for (int i = 1; i < 6; i++)
