@@ -184,31 +184,31 @@ namespace Star.Venus
 				{
 					Shoot(clickPoint, 0);
 				}
-				var wearpon = weapon.gameObject;
+				var weaponObj = weapon.gameObject;
 				if (weaponId == 2)
 				{
-					wearpon = weapon2.gameObject;
+					weaponObj = weapon2.gameObject;
 				} else if (weaponId == 3)
 				{
-					wearpon = weapon3.gameObject;
+					weaponObj = weapon3.gameObject;
 				}
 				weaponId++;
 				if (weaponId > 3)
 				{
 					weaponId = 1;
 				}
-				if (wearpon.activeSelf)
+				if (weaponObj.activeSelf)
 				{
-					wearpon.SetActive(false);
-					var wearpon1 = weapon.gameObject;
+					weaponObj.SetActive(false);
+					var nextWeaponObj = weapon.gameObject;
 					if (weaponId == 2)
 					{
-						wearpon1 = weapon2.gameObject;
+						nextWeaponObj = weapon2.gameObject;
 					} else if (weaponId == 3)
 					{
-						wearpon1 = weapon3.gameObject;
+						nextWeaponObj = weapon3.gameObject;
 					}
-					wearpon1.SetActive(true);
+					nextWeaponObj.SetActive(true);
 				}
 			});
 		}
@@ -220,11 +220,11 @@ namespace Star.Venus
 		/// </summary>
 		private void DoPaoPao(GameObject obj,int delay)
 		{
-			var index = Singleton<RandomManager>.Instance.NextInt(40) + 80;
-			obj.transform.DOScale(index, delay).OnComplete(() =>
+			var scale = Singleton<RandomManager>.Instance.NextInt(40) + 80;
+			obj.transform.DOScale(scale, delay).OnComplete(() =>
 			{
 				obj.GetComponent<UnityArmatureComponent>().animation.Play("daiji",1);
-				obj.transform.DOScale(index, 5.93f).OnComplete(() =>
+				obj.transform.DOScale(scale, 5.93f).OnComplete(() =>
 				{
 					DoPaoPao(obj,delay);
 				});
@@ -284,26 +284,26 @@ namespace Star.Venus
 				role.Find("role").DOScaleX(100,0);
 				direction = -1000;
 			}
-			var wearpon = weapon.gameObject;
+			var weaponObj = weapon.gameObject;
 			if (weaponId == 2)
 			{
-				wearpon = weapon2.gameObject;
+				weaponObj = weapon2.gameObject;
 			} else if (weaponId == 3)
 			{
-				wearpon = weapon3.gameObject;
+				weaponObj = weapon3.gameObject;
 			}
-			var pos2 = wearpon.transform.position;
+			var pos2 = weaponObj.transform.position;
 			var vo1 = new Vector3(direction,pos2.y,pos2.z) - pos2;
 			var vo2 = clickPoint - pos2;
 			// Vector2.Angle is unsigned (0..180), so the sign comes from whether the click is
 			// above the weapon. For example, with the weapon at (0,0) facing right and a click at
 			// (100,-100), the angle is 45. A click at (100,100) gives -45.
-			var index = Vector2.Angle(vo1, vo2);
+			var angle = Vector2.Angle(vo1, vo2);
 			if (clickPoint.y > pos2.y)
 			{
-				index *= -1;
+				angle *= -1;
 			}
-			wearpon.transform.localEulerAngles = new Vector3(0,0,index);
+			weaponObj.transform.localEulerAngles = new Vector3(0,0,angle);
 			// The charge slider only appears once the charge goes past 0.2.
 			if (xuli > 0.2f)
 			{
@@ -347,24 +347,24 @@ namespace Star.Venus
 				direction = -1000;
 			}
 
-			var wearpon = weapon.gameObject;
+			var weaponObj = weapon.gameObject;
 			if (weaponId == 2)
 			{
-				wearpon = weapon2.gameObject;
+				weaponObj = weapon2.gameObject;
 			} else if (weaponId == 3)
 			{
-				wearpon = weapon3.gameObject;
+				weaponObj = weapon3.gameObject;
 			}
 			
-			var pos2 = wearpon.transform.position;
+			var pos2 = weaponObj.transform.position;
 			var vo1 = new Vector3(direction,pos2.y,pos2.z) - pos2;
 			var vo2 = clickPoint - pos2;
-			var index = Vector2.Angle(vo1, vo2);
+			var angle = Vector2.Angle(vo1, vo2);
 			if (clickPoint.y > pos2.y)
 			{
-				index *= -1;
+				angle *= -1;
 			}
-			wearpon.transform.localEulerAngles = new Vector3(0,0,index);
+			weaponObj.transform.localEulerAngles = new Vector3(0,0,angle);
 			
 			
 			var dragon = role.transform.Find("role").gameObject.GetComponent<UnityArmatureComponent>();
@@ -376,22 +376,22 @@ namespace Star.Venus
 			{
 				// The copy is parented to the role while keeping world position, then placed on
 				// the template's position. The charge adds size: xuli 0.5 gives a scale of 60.
-				zidan = Instantiate(wearpon.transform.Find("zidan").gameObject,role.transform,true);
+				zidan = Instantiate(weaponObj.transform.Find("zidan").gameObject,role.transform,true);
 				zidan.SetActive(true);
-				zidan.transform.position = wearpon.transform.Find("zidan").gameObject.transform.position;
+				zidan.transform.position = weaponObj.transform.Find("zidan").gameObject.transform.position;
 				zidan.transform.DOScale(50 + xuli * 20,0);
-				var duragon = zidan.GetComponent<UnityArmatureComponent>();
-				duragon.animation.Play("daiji");
+				var zidanDragon = zidan.GetComponent<UnityArmatureComponent>();
+				zidanDragon.animation.Play("daiji");
 				zidan.transform.DOMove(clickPoint,0.2f).OnComplete(() =>
 				{
-					duragon.animation.Play("bu",1);
-					duragon.AddEventListener(EventObject.COMPLETE, ZiDanListener);
+					zidanDragon.animation.Play("bu",1);
+					zidanDragon.AddEventListener(EventObject.COMPLETE, ZiDanListener);
 				});
 			}else if (weaponId == 2)
 			{
-				zidan = Instantiate(wearpon.transform.Find("zidan2").gameObject,role.transform,true);
+				zidan = Instantiate(weaponObj.transform.Find("zidan2").gameObject,role.transform,true);
 				zidan.SetActive(true);
-				zidan.transform.position = wearpon.transform.Find("zidan2").gameObject.transform.position;
+				zidan.transform.position = weaponObj.transform.Find("zidan2").gameObject.transform.position;
 				zidan.transform.DOScale(1,0);
 				if (role.position.x < clickPoint.x)
 				{
@@ -403,9 +403,9 @@ namespace Star.Venus
 				{
 					var effect = zidan.transform.Find("effect").gameObject;
 					effect.SetActive(true);
-					var duragon = effect.GetComponent<UnityArmatureComponent>();
-					duragon.animation.Play("jizhong_1",1);
-					duragon.AddEventListener(EventObject.COMPLETE, (type, eventObject) =>
+					var effectDragon = effect.GetComponent<UnityArmatureComponent>();
+					effectDragon.animation.Play("jizhong_1",1);
+					effectDragon.AddEventListener(EventObject.COMPLETE, (type, eventObject) =>
 					{
 						Destroy(zidan);
 						isShooting = false;
@@ -454,9 +454,9 @@ namespace Star.Venus
 			{
 				var effect = zidanJ.transform.Find("effect").gameObject;
 				effect.SetActive(true);
-					var duragon = effect.GetComponent<UnityArmatureComponent>();
-					duragon.animation.Play("jizhong_1",1);
-					duragon.AddEventListener(EventObject.COMPLETE, (type, eventObject) =>
+					var effectDragon = effect.GetComponent<UnityArmatureComponent>();
+					effectDragon.animation.Play("jizhong_1",1);
+					effectDragon.AddEventListener(EventObject.COMPLETE, (type, eventObject) =>
 					{
 						Destroy(zidanJ);
 					});
@@ -476,8 +476,8 @@ namespace Star.Venus
 		/// </summary>
 		private void ZiDanListener(string type, EventObject eventobject)
 		{
-			var duragon = zidan.GetComponent<UnityArmatureComponent>();
-			duragon.RemoveEventListener(EventObject.COMPLETE, ZiDanListener);
+			var zidanDragon = zidan.GetComponent<UnityArmatureComponent>();
+			zidanDragon.RemoveEventListener(EventObject.COMPLETE, ZiDanListener);
 			zidan.SetActive(false);
 			Destroy(zidan);
 			zidan = null;
@@ -557,14 +557,14 @@ namespace Star.Venus
 						{
 							var obj = o2.transform.Find("o" + i).gameObject;
 							obj.SetActive(true);
-							var scriptsO1 = obj.GetComponent<UnityArmatureComponent>();
-							scriptsO1.armature.GetSlot("pao_1").displayIndex = 0;
-							scriptsO1.animation.Play("chuxian",1);
+							var bubble = obj.GetComponent<UnityArmatureComponent>();
+							bubble.armature.GetSlot("pao_1").displayIndex = 0;
+							bubble.animation.Play("chuxian",1);
 							if (i == 5)
 							{
 								// Only bubble 5 gets the complete listener, so O2Complete runs
 								// once after the appear animation and not five times.
-								scriptsO1.AddEventListener(EventObject.COMPLETE, O2Complete);
+								bubble.AddEventListener(EventObject.COMPLETE, O2Complete);
 							}
 
 							o2Count = 5;
@@ -595,13 +595,13 @@ namespace Star.Venus
 			{
 				var obj = o2.transform.Find("o" + i).gameObject;
 				obj.SetActive(true);
-				var scriptsO1 = obj.GetComponent<UnityArmatureComponent>();
+				var bubble = obj.GetComponent<UnityArmatureComponent>();
 				if (i == 5)
 				{
-					scriptsO1.RemoveEventListener(EventObject.COMPLETE,O2Complete);
+					bubble.RemoveEventListener(EventObject.COMPLETE,O2Complete);
 				}
 
-				scriptsO1.animation.Play("daiji",-1);
+				bubble.animation.Play("daiji",-1);
 			}
 			InvokeRepeating("UseO2",5,5);
 		}
@@ -613,20 +613,20 @@ namespace Star.Venus
 			{
 				o2SingleCount--;
 				var objO = o2.transform.Find("o" + o2Count).gameObject;
-				var scriptsO = objO.GetComponent<UnityArmatureComponent>();
-				scriptsO.armature.GetSlot("pao_1").displayIndex += 1;
+				var bubble = objO.GetComponent<UnityArmatureComponent>();
+				bubble.armature.GetSlot("pao_1").displayIndex += 1;
 			}
 			else
 			{
 				o2SingleCount = 4;
 				var objO = o2.transform.Find("o" + o2Count).gameObject;
-				var scriptsO = objO.GetComponent<UnityArmatureComponent>();
-				scriptsO.animation.Play("baozha",1);
+				var bubble = objO.GetComponent<UnityArmatureComponent>();
+				bubble.animation.Play("baozha",1);
 				o2Count--;
 				// Only one bubble bursts per 20 s, so the single nowO2 field is enough for
 				// BaoZhaEnd to find the bubble to hide.
-				nowO2 = scriptsO;
-				scriptsO.AddEventListener(EventObject.COMPLETE, BaoZhaEnd);
+				nowO2 = bubble;
+				bubble.AddEventListener(EventObject.COMPLETE, BaoZhaEnd);
 				// Once the last bubble bursts, the drain stops, so o2Count never goes below 0 and
 				// Find never looks up "o0".
 				if (o2Count <= 0)
@@ -777,8 +777,8 @@ namespace Star.Venus
 		/// </summary>
 		public void DestroyZidan()
 		{
-			var duragon = zidan.GetComponent<UnityArmatureComponent>();
-			duragon.RemoveEventListener(EventObject.COMPLETE, ZiDanListener);
+			var zidanDragon = zidan.GetComponent<UnityArmatureComponent>();
+			zidanDragon.RemoveEventListener(EventObject.COMPLETE, ZiDanListener);
 			zidan.SetActive(false);
 			Destroy(zidan);
 			zidan = null;
