@@ -189,11 +189,11 @@ namespace Star.Venus
 			btnClose.onClick.AddListener(CloseSelf);
 			btn_toBag.onClick.AddListener(delegate
 			{
-				get.gameObject.SetActive(value: false);
+				get.gameObject.SetActive(false);
 			});
 			btn_sell.onClick.AddListener(delegate
 			{
-				get.gameObject.SetActive(value: false);
+				get.gameObject.SetActive(false);
 			});
 		}
 
@@ -214,25 +214,25 @@ namespace Star.Venus
 			GameObject obj = btn.gameObject;
 			// The clone goes to the grandparent so it can fly outside the button's layout group,
 			// while the original is hidden in place.
-			GameObject gameObject = Object.Instantiate(obj, obj.transform.parent.parent, worldPositionStays: true);
-			gameObject.SetActive(value: true);
-			gameObject.transform.position = btn.gameObject.transform.position;
+			GameObject clone = Object.Instantiate(obj, obj.transform.parent.parent, true);
+			clone.SetActive(true);
+			clone.transform.position = btn.gameObject.transform.position;
 			// A zero-duration tween sets the scale to 1 at once, so the clone starts at normal
 			// size.
-			gameObject.transform.DOScale(1f, 0f);
-			obj.SetActive(value: false);
+			clone.transform.DOScale(1f, 0f);
+			obj.SetActive(false);
 			// The background slides down first. The clone only flies after that 0.5 s move
 			// completes.
 			transform.Find("bg").gameObject.transform.DOLocalMoveY(-267f, 0.5f).OnComplete(delegate
 			{
-				gameObject.transform.DOScale(2f, 1f);
-				gameObject.transform.DOLocalMove(new Vector3(0f, 860f), 1f).SetEase(Ease.InOutBack).OnComplete(delegate
+				clone.transform.DOScale(2f, 1f);
+				clone.transform.DOLocalMove(new Vector3(0f, 860f), 1f).SetEase(Ease.InOutBack).OnComplete(delegate
 				{
-					gameObject.SetActive(value: false);
-					braceletArmature.gameObject.SetActive(value: true);
+					clone.SetActive(false);
+					braceletArmature.gameObject.SetActive(true);
 					// Slot display indices are zero-based, so type 1 shows display 0.
 					armature.armature.GetSlot("huan_1").displayIndex = type - 1;
-					Object.Destroy(gameObject);
+					Object.Destroy(clone);
 					BraceletWashDaiji("");
 				});
 			});
@@ -245,14 +245,14 @@ namespace Star.Venus
 		private void BraceletWashDaiji(string type, EventObject eventobject = null)
 		{
 			braceletCount++;
-			UnityArmatureComponent unityArmatureComponent = braceletArmature.GetComponent<UnityArmatureComponent>();
+			UnityArmatureComponent armature = braceletArmature.GetComponent<UnityArmatureComponent>();
 			if (braceletCount == 1)
 			{
 				// Listeners are removed before new ones are added, so each "complete" event fires
 				// one handler only and is never counted twice.
-				unityArmatureComponent.RemoveEventListener("complete", BraceletWashDaiji);
-				unityArmatureComponent.animation.Play("daiji", 1);
-				unityArmatureComponent.AddEventListener("complete", BraceletWashEnd);
+				armature.RemoveEventListener("complete", BraceletWashDaiji);
+				armature.animation.Play("daiji", 1);
+				armature.AddEventListener("complete", BraceletWashEnd);
 			}
 			else
 			{
@@ -270,25 +270,25 @@ namespace Star.Venus
 		/// </summary>
 		private void BraceletWashEnd(string type, EventObject eventobject = null)
 		{
-			UnityArmatureComponent unityArmatureComponent = braceletArmature.GetComponent<UnityArmatureComponent>();
-			unityArmatureComponent.RemoveEventListener("complete", BraceletWashEnd);
+			UnityArmatureComponent armature = braceletArmature.GetComponent<UnityArmatureComponent>();
+			armature.RemoveEventListener("complete", BraceletWashEnd);
 			switch (braceletCount)
 			{
 			case 1:
-				unityArmatureComponent.animation.Play("kai_1", 1);
-				unityArmatureComponent.AddEventListener("complete", BraceletWashDaiji);
+				armature.animation.Play("kai_1", 1);
+				armature.AddEventListener("complete", BraceletWashDaiji);
 				break;
 			case 2:
-				unityArmatureComponent.animation.Play("kai_2", 1);
-				unityArmatureComponent.AddEventListener("complete", BraceletWashDaiji);
+				armature.animation.Play("kai_2", 1);
+				armature.AddEventListener("complete", BraceletWashDaiji);
 				break;
 			case 3:
-				unityArmatureComponent.animation.Play("kai_3", 1);
-				unityArmatureComponent.AddEventListener("complete", BraceletWashDaiji);
+				armature.animation.Play("kai_3", 1);
+				armature.AddEventListener("complete", BraceletWashDaiji);
 				break;
 			default:
 				{
-					braceletArmature.gameObject.SetActive(value: false);
+					braceletArmature.gameObject.SetActive(false);
 					switch (braceletType)
 					{
 					case 1:
@@ -296,13 +296,13 @@ namespace Star.Venus
 						// Listeners are removed so that tapping the finished item cannot start the
 						// flow again.
 						btnBracelet1.onClick.RemoveAllListeners();
-						btnBracelet1.gameObject.SetActive(value: true);
+						btnBracelet1.gameObject.SetActive(true);
 						GetEnd("黄金手镯", 5000, "icon_gudong2_2", btnBracelet1);
 						break;
 					case 2:
 						btnBracelet2.GetComponent<Image>().sprite = AtlasManager.Instance.GetIcon("icon_gudong2_1");
 						btnBracelet2.onClick.RemoveAllListeners();
-						btnBracelet2.gameObject.SetActive(value: true);
+						btnBracelet2.gameObject.SetActive(true);
 						GetEnd("白银手镯", 500, "icon_gudong2_1", btnBracelet2);
 						break;
 					}
@@ -328,20 +328,20 @@ namespace Star.Venus
 			ringCount = 0;
 			UnityArmatureComponent armature = ringArmature.GetComponent<UnityArmatureComponent>();
 			GameObject obj = btn.gameObject;
-			GameObject gameObject = Object.Instantiate(obj, obj.transform.parent.parent, worldPositionStays: true);
-			gameObject.SetActive(value: true);
-			gameObject.transform.position = btn.gameObject.transform.position;
-			gameObject.transform.DOScale(1f, 0f);
-			obj.SetActive(value: false);
+			GameObject clone = Object.Instantiate(obj, obj.transform.parent.parent, true);
+			clone.SetActive(true);
+			clone.transform.position = btn.gameObject.transform.position;
+			clone.transform.DOScale(1f, 0f);
+			obj.SetActive(false);
 			transform.Find("bg").gameObject.transform.DOLocalMoveY(-267f, 0.5f).OnComplete(delegate
 			{
-				gameObject.transform.DOScale(2.5f, 1f).SetEase(Ease.Linear);
-				gameObject.transform.DOLocalMove(new Vector3(0f, 850f), 1f).SetEase(Ease.InOutBack).OnComplete(delegate
+				clone.transform.DOScale(2.5f, 1f).SetEase(Ease.Linear);
+				clone.transform.DOLocalMove(new Vector3(0f, 850f), 1f).SetEase(Ease.InOutBack).OnComplete(delegate
 				{
-					gameObject.SetActive(value: false);
-					ringArmature.gameObject.SetActive(value: true);
+					clone.SetActive(false);
+					ringArmature.gameObject.SetActive(true);
 					armature.armature.GetSlot("jiezhi_1").displayIndex = type - 1;
-					Object.Destroy(gameObject);
+					Object.Destroy(clone);
 					RingWashDaiji("");
 				});
 			});
@@ -350,12 +350,12 @@ namespace Star.Venus
 		private void RingWashDaiji(string type, EventObject eventobject = null)
 		{
 			ringCount++;
-			UnityArmatureComponent unityArmatureComponent = ringArmature.GetComponent<UnityArmatureComponent>();
+			UnityArmatureComponent armature = ringArmature.GetComponent<UnityArmatureComponent>();
 			if (ringCount == 1)
 			{
-				unityArmatureComponent.RemoveEventListener("complete", RingWashDaiji);
-				unityArmatureComponent.animation.Play("daiji", 1);
-				unityArmatureComponent.AddEventListener("complete", RingWashEnd);
+				armature.RemoveEventListener("complete", RingWashDaiji);
+				armature.animation.Play("daiji", 1);
+				armature.AddEventListener("complete", RingWashEnd);
 			}
 			else
 			{
@@ -372,26 +372,26 @@ namespace Star.Venus
 		/// </summary>
 		private void RingWashEnd(string type, EventObject eventobject = null)
 		{
-			UnityArmatureComponent unityArmatureComponent = ringArmature.GetComponent<UnityArmatureComponent>();
-			unityArmatureComponent.RemoveEventListener("complete", RingWashEnd);
+			UnityArmatureComponent armature = ringArmature.GetComponent<UnityArmatureComponent>();
+			armature.RemoveEventListener("complete", RingWashEnd);
 			if (ringCount == 1)
 			{
-				unityArmatureComponent.animation.Play("kai_1", 1);
-				unityArmatureComponent.AddEventListener("complete", RingWashDaiji);
+				armature.animation.Play("kai_1", 1);
+				armature.AddEventListener("complete", RingWashDaiji);
 			}
 			else if (ringCount == 2)
 			{
-				unityArmatureComponent.animation.Play("kai_2", 1);
-				unityArmatureComponent.AddEventListener("complete", RingWashDaiji);
+				armature.animation.Play("kai_2", 1);
+				armature.AddEventListener("complete", RingWashDaiji);
 			}
 			else if (ringCount == 3)
 			{
-				unityArmatureComponent.animation.Play("kai_3", 1);
-				unityArmatureComponent.AddEventListener("complete", RingWashDaiji);
+				armature.animation.Play("kai_3", 1);
+				armature.AddEventListener("complete", RingWashDaiji);
 			}
 			else
 			{
-				ringArmature.gameObject.SetActive(value: false);
+				ringArmature.gameObject.SetActive(false);
 				switch (ringType)
 				{
 				case 1:
@@ -400,28 +400,28 @@ namespace Star.Venus
 					// The sprite changes to the cleaned icon, so native size is reapplied to match
 					// the new image.
 					btnRing1.GetComponent<Image>().SetNativeSize();
-					btnRing1.gameObject.SetActive(value: true);
+					btnRing1.gameObject.SetActive(true);
 					GetEnd("银戒指", 100, "icon_gudong1_1", btnRing1);
 					break;
 				case 2:
 					btnRing2.GetComponent<Image>().sprite = AtlasManager.Instance.GetIcon("icon_gudong1_2");
 					btnRing2.onClick.RemoveAllListeners();
 					btnRing2.GetComponent<Image>().SetNativeSize();
-					btnRing2.gameObject.SetActive(value: true);
+					btnRing2.gameObject.SetActive(true);
 					GetEnd("蓝宝石戒指", 1000, "icon_gudong1_2", btnRing2);
 					break;
 				case 3:
 					btnRing3.GetComponent<Image>().sprite = AtlasManager.Instance.GetIcon("icon_gudong1_3");
 					btnRing3.onClick.RemoveAllListeners();
 					btnRing3.GetComponent<Image>().SetNativeSize();
-					btnRing3.gameObject.SetActive(value: true);
+					btnRing3.gameObject.SetActive(true);
 					GetEnd("钻石戒指", 10000, "icon_gudong1_3", btnRing3);
 					break;
 				case 4:
 					btnRing4.GetComponent<Image>().sprite = AtlasManager.Instance.GetIcon("icon_gudong1_4");
 					btnRing4.onClick.RemoveAllListeners();
 					btnRing4.GetComponent<Image>().SetNativeSize();
-					btnRing4.gameObject.SetActive(value: true);
+					btnRing4.gameObject.SetActive(true);
 					GetEnd("红宝石戒指", 1000, "icon_gudong1_4", btnRing4);
 					break;
 				}
@@ -443,25 +443,25 @@ namespace Star.Venus
 			beiType = type;
 			UnityArmatureComponent armature = beiArmature.GetComponent<UnityArmatureComponent>();
 			GameObject obj = btn.gameObject;
-			GameObject gameObject = Object.Instantiate(obj, obj.transform.parent.parent, worldPositionStays: true);
-			gameObject.SetActive(value: true);
-			gameObject.transform.position = btn.gameObject.transform.position;
-			gameObject.transform.DOScale(1f, 0f);
-			obj.SetActive(value: false);
+			GameObject clone = Object.Instantiate(obj, obj.transform.parent.parent, true);
+			clone.SetActive(true);
+			clone.transform.position = btn.gameObject.transform.position;
+			clone.transform.DOScale(1f, 0f);
+			obj.SetActive(false);
 			transform.Find("bg").gameObject.transform.DOLocalMoveY(-267f, 0.5f).OnComplete(delegate
 			{
-				gameObject.transform.DOScale(2f, 1f).SetEase(Ease.Linear);
-				gameObject.transform.DOLocalMove(new Vector3(13f, 833f), 1f).SetEase(Ease.InOutBack).OnComplete(delegate
+				clone.transform.DOScale(2f, 1f).SetEase(Ease.Linear);
+				clone.transform.DOLocalMove(new Vector3(13f, 833f), 1f).SetEase(Ease.InOutBack).OnComplete(delegate
 				{
-					gameObject.SetActive(value: false);
-					beiArmature.gameObject.SetActive(value: true);
+					clone.SetActive(false);
+					beiArmature.gameObject.SetActive(true);
 					// All four slots share one index, so the shell, pearl and both shell parts
 					// match the tapped type.
 					armature.armature.GetSlot("zhenzhu_1").displayIndex = type - 1;
 					armature.armature.GetSlot("bei_1").displayIndex = type - 1;
 					armature.armature.GetSlot("kaike_1").displayIndex = type - 1;
 					armature.armature.GetSlot("ke_1").displayIndex = type - 1;
-					Object.Destroy(gameObject);
+					Object.Destroy(clone);
 					armature.animation.Play("daiji", 1);
 					armature.AddEventListener("complete", BeiDaijiEnd);
 				});
@@ -470,10 +470,10 @@ namespace Star.Venus
 
 		private void BeiDaijiEnd(string type, EventObject eventobject = null)
 		{
-			UnityArmatureComponent unityArmatureComponent = beiArmature.GetComponent<UnityArmatureComponent>();
-			unityArmatureComponent.RemoveEventListener("complete", BeiDaijiEnd);
-			unityArmatureComponent.animation.Play("kai", 1);
-			unityArmatureComponent.AddEventListener("complete", BeiEnd);
+			UnityArmatureComponent armature = beiArmature.GetComponent<UnityArmatureComponent>();
+			armature.RemoveEventListener("complete", BeiDaijiEnd);
+			armature.animation.Play("kai", 1);
+			armature.AddEventListener("complete", BeiEnd);
 		}
 
 		/// <summary>
@@ -482,15 +482,15 @@ namespace Star.Venus
 		/// </summary>
 		private void BeiEnd(string type, EventObject eventobject = null)
 		{
-			UnityArmatureComponent component = beiArmature.GetComponent<UnityArmatureComponent>();
-			component.RemoveEventListener("complete", BeiEnd);
-			beiArmature.gameObject.SetActive(value: false);
+			UnityArmatureComponent armature = beiArmature.GetComponent<UnityArmatureComponent>();
+			armature.RemoveEventListener("complete", BeiEnd);
+			beiArmature.gameObject.SetActive(false);
 			if (beiType == 1)
 			{
 				btnBei1.onClick.RemoveAllListeners();
-				btnBei1.gameObject.SetActive(value: false);
-				btnBei1.transform.parent.gameObject.SetActive(value: false);
-				zhenzhu.gameObject.SetActive(value: true);
+				btnBei1.gameObject.SetActive(false);
+				btnBei1.transform.parent.gameObject.SetActive(false);
+				zhenzhu.gameObject.SetActive(true);
 				GetEnd("小珍珠", 100, "icon_zhenzhu_2", btnBei1);
 			}
 			else
@@ -498,7 +498,7 @@ namespace Star.Venus
 				btnBei2.GetComponent<Image>().sprite = AtlasManager.Instance.GetIcon("icon_zhenzhu_1");
 				btnBei2.GetComponent<Image>().SetNativeSize();
 				btnBei2.onClick.RemoveAllListeners();
-				btnBei2.gameObject.SetActive(value: true);
+				btnBei2.gameObject.SetActive(true);
 				GetEnd("黑珍珠", 1000, "icon_zhenzhu_1", btnBei2);
 			}
 			beiType = 0;
@@ -511,39 +511,39 @@ namespace Star.Venus
 		private void OpenBox()
 		{
 			GameObject obj = btnBox.gameObject;
-			GameObject gameObject = Object.Instantiate(obj, obj.transform.parent.parent, worldPositionStays: true);
-			gameObject.SetActive(value: true);
-			gameObject.transform.position = btnBox.gameObject.transform.position;
-			gameObject.transform.DOScale(1f, 0f);
-			obj.SetActive(value: false);
+			GameObject clone = Object.Instantiate(obj, obj.transform.parent.parent, true);
+			clone.SetActive(true);
+			clone.transform.position = btnBox.gameObject.transform.position;
+			clone.transform.DOScale(1f, 0f);
+			obj.SetActive(false);
 			transform.Find("bg").gameObject.transform.DOLocalMoveY(-267f, 0.5f).OnComplete(delegate
 			{
-				gameObject.transform.DOScale(2f, 1f).SetEase(Ease.Linear);
-				gameObject.transform.DOLocalMove(new Vector3(0f, 975f), 1f).SetEase(Ease.InOutBack).OnComplete(delegate
+				clone.transform.DOScale(2f, 1f).SetEase(Ease.Linear);
+				clone.transform.DOLocalMove(new Vector3(0f, 975f), 1f).SetEase(Ease.InOutBack).OnComplete(delegate
 				{
-					gameObject.SetActive(value: false);
-					boxArmature.gameObject.SetActive(value: true);
-					Object.Destroy(gameObject);
-					UnityArmatureComponent component = boxArmature.GetComponent<UnityArmatureComponent>();
-					component.animation.Play("daiji", 1);
-					component.AddEventListener("complete", BoxDaijiEnd);
+					clone.SetActive(false);
+					boxArmature.gameObject.SetActive(true);
+					Object.Destroy(clone);
+					UnityArmatureComponent armature = boxArmature.GetComponent<UnityArmatureComponent>();
+					armature.animation.Play("daiji", 1);
+					armature.AddEventListener("complete", BoxDaijiEnd);
 				});
 			});
 		}
 
 		private void BoxDaijiEnd(string type, EventObject eventobject = null)
 		{
-			UnityArmatureComponent component = boxArmature.GetComponent<UnityArmatureComponent>();
-			component.RemoveEventListener("complete", BoxDaijiEnd);
-			component.animation.Play("kai", 1);
+			UnityArmatureComponent armature = boxArmature.GetComponent<UnityArmatureComponent>();
+			armature.RemoveEventListener("complete", BoxDaijiEnd);
+			armature.animation.Play("kai", 1);
 			// This anonymous listener is never removed, so it stays attached to the box armature
 			// after the box opens.
-			component.AddEventListener("complete", delegate(string b, EventObject eventObject)
+			armature.AddEventListener("complete", delegate(string b, EventObject eventObject)
 			{
-				boxArmature.gameObject.SetActive(value: false);
+				boxArmature.gameObject.SetActive(false);
 				btnBox.GetComponent<Image>().sprite = AtlasManager.Instance.GetIcon("icon_baoxiang1_1");
 				btnBox.onClick.RemoveAllListeners();
-				btnBox.gameObject.SetActive(value: true);
+				btnBox.gameObject.SetActive(true);
 				transform.Find("bg").gameObject.transform.DOLocalMoveY(280f, 0.5f);
 				GetEnd("一箱财宝", 100000, "icon_baoxiang1_1", btnBox);
 			});
@@ -554,7 +554,7 @@ namespace Star.Venus
 		/// </summary>
 		private void GetEnd(string name, int count, string icon, Button btn)
 		{
-			get.gameObject.SetActive(value: true);
+			get.gameObject.SetActive(true);
 			// Both buttons are moved off-screen at once. They slide in only after the jianding
 			// "kaishi" animation completes.
 			btn_toBag.transform.DOLocalMoveX(-1000f, 0f);
@@ -563,7 +563,7 @@ namespace Star.Venus
 			info.transform.DOScale(0.01f, 0f);
 			this.icon.sprite = AtlasManager.Instance.GetIcon(icon);
 			this.icon.SetNativeSize();
-			this.icon.gameObject.SetActive(value: false);
+			this.icon.gameObject.SetActive(false);
 			UnityArmatureComponent dragon = jianding.GetComponent<UnityArmatureComponent>();
 			dragon.animation.Play("kaishi", 1);
 			// The listener removes itself, so the listeners of earlier cards do not pile up.
@@ -581,7 +581,7 @@ namespace Star.Venus
 			// Scaling an already tiny icon to 0.01 over 1 s only delays the pop-in.
 			this.icon.transform.DOScale(0.01f, 1f).OnComplete(delegate
 			{
-				this.icon.gameObject.SetActive(value: true);
+				this.icon.gameObject.SetActive(true);
 				this.icon.transform.DOScale(1f, 0.75f).SetEase(Ease.InOutElastic);
 				info.transform.DOScale(1f, 0.75f).SetEase(Ease.InOutElastic);
 			});
@@ -592,14 +592,14 @@ namespace Star.Venus
 			btn_sell.onClick.RemoveAllListeners();
 			btn_sell.onClick.AddListener(delegate
 			{
-				btn.gameObject.SetActive(value: false);
+				btn.gameObject.SetActive(false);
 				// The bei1 object owns the separately shown zhenzhu image, so selling it hides
 				// that image as well.
 				if (btn.gameObject.name.Equals("bei1"))
 				{
-					zhenzhu.gameObject.SetActive(value: false);
+					zhenzhu.gameObject.SetActive(false);
 				}
-				get.gameObject.SetActive(value: false);
+				get.gameObject.SetActive(false);
 			});
 		}
 
