@@ -98,7 +98,7 @@ public class BulletController : MonoBehaviour
         var bao = Instantiate(other.transform.parent.gameObject);
         var effect = bao.transform.Find("effect").gameObject;
 
-        var baoImg = (BoxCollider2D)bao.transform.Find("bao").GetComponent<BoxCollider2D>();
+        var baoImg = bao.transform.Find("bao").GetComponent<BoxCollider2D>();
         // The copy's collider is disabled so the flying chest does not trigger further hits.
         baoImg.enabled = false;
 

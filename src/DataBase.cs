@@ -15,8 +15,7 @@ public class DataBase : IUtility
     }
     public int LoadInt(string key, int defaultValue = 0)
     {
-        int value = PlayerPrefs.GetInt(key, defaultValue);
-        return value;
+        return PlayerPrefs.GetInt(key, defaultValue);
     }
     /// <summary>
     /// PlayerPrefs has no long type, so long values are stored as decimal strings.
@@ -40,8 +39,7 @@ public class DataBase : IUtility
     }
     public string LoadString(string key, string defaultValue = null)
     {
-        string value = PlayerPrefs.GetString(key, defaultValue);
-        return value;
+        return PlayerPrefs.GetString(key, defaultValue);
     }
     public bool HasKey(string key)
     {

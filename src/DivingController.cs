@@ -54,7 +54,7 @@ public class DivingController : MonoBehaviour
         depthText.text= Math.Floor(depth) + "m";
         slider.value = depth / maxDepth;
         // The back button shows only while depth rounds up to 1, the surface.
-        btnBack.SetActive((int)Math.Ceiling(depth) == 1? true:false);
+        btnBack.SetActive((int)Math.Ceiling(depth) == 1);
     }
     // Start is called before the first frame update
     void Start()

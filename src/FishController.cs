@@ -171,11 +171,10 @@ public class FishController : MonoBehaviour,IController
         }
         // Jumps back to start so each pass begins from the same edge.
         transform.DOLocalMoveX(start, 0);
-        Tweener t = transform.DOLocalMoveX(end, duration).SetEase(Ease.Linear).OnComplete(() =>
+        nowT = transform.DOLocalMoveX(end, duration).SetEase(Ease.Linear).OnComplete(() =>
         {
             DoShadow(start, end, duration);
         });
-        nowT = t;
     }
 
     void Update()

@@ -113,30 +113,28 @@ public class FormatHelper
 
     public static string ConvertTimeToOffline(int secondTime)
     {
-        int total = secondTime;
-        string timeInString = "";
         // Negative gives "----"; 0 to 10 returns an empty string; 11 to 3600 shows "1H"; up to one
         // day shows whole hours rounded down (7199 gives "1H"); beyond that, whole days.
-        if(total < 0)
+        if(secondTime < 0)
         {
             return "----";
         }
         else
         {
-            if(total <= 3600 && total > 10)
+            if(secondTime <= 3600 && secondTime > 10)
             {
                 return "1H";
             }
-            else if (total <= 3600*24 && total > 3600)
+            else if (secondTime <= 3600*24 && secondTime > 3600)
             {
-                return (total / 3600).ToString() + "H";
+                return (secondTime / 3600).ToString() + "H";
             }
-            else if(total > 3600*24)
+            else if(secondTime > 3600*24)
             {
-                return (total/ (3600 * 24)).ToString() + "D";
+                return (secondTime/ (3600 * 24)).ToString() + "D";
             }
         }
-        return timeInString;
+        return "";
     }
 
     /// <summary>

@@ -36,8 +36,7 @@ public class ValueManager : Singleton<ValueManager>
     public string[] GetArrayForString(int id)
     {
         // Items keep any surrounding spaces.
-        var strArray = SDATA.DataValue.getData(id).getList().Split(',');
-        return strArray;
+        return SDATA.DataValue.getData(id).getList().Split(',');
     }
 
     public override void Dispose()

@@ -1,7 +1,6 @@
 using DG.Tweening;
 using QFramework;
 using Star.Venus;
-using System;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -131,7 +130,7 @@ public class WindowManager : Singleton<WindowManager>
 			// The backdrop stays fully transparent until the texture is assigned, then becomes
 			// opaque.
 			this.bg_raw.color = new Color(1,1,1,0);
-			BlurEffectManager.Instance.EnableBlurScreenshot(null, new Action<RenderTexture>(rt =>
+			BlurEffectManager.Instance.EnableBlurScreenshot(null, rt =>
 			{
 				// If the panel is gone when the screenshot arrives, the texture is released here
 				// instead of kept.
@@ -146,7 +145,7 @@ public class WindowManager : Singleton<WindowManager>
 				{
 					RenderTexture.ReleaseTemporary(rt);
 				}
-			}));
+			});
 		}
     }
 }

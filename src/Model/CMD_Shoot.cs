@@ -20,8 +20,7 @@ namespace Model
 
 		protected override void OnExecute()
 		{
-			Event_Shoot kill = new Event_Shoot(obj, fishDragonName);
-			this.SendEvent(kill);
+			this.SendEvent(new Event_Shoot(obj, fishDragonName));
 		}
 	}
 }

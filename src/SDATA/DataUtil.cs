@@ -69,7 +69,7 @@ namespace SDATA
                         }
                         else if (f.FieldType.Equals(typeof(float)))
                         {
-                            f.SetValue(t, (float)float.Parse(line[j], CultureInfo.InvariantCulture));
+                            f.SetValue(t, float.Parse(line[j], CultureInfo.InvariantCulture));
                         }
                         else if ((f.FieldType.Equals(typeof(double))))
                         {
@@ -106,7 +106,7 @@ namespace SDATA
                             List<float> arr = (List<float>)Convert.ChangeType(f.GetValue(t), f.FieldType);
                             for (int k = 0; k < strs.Length; k++)
                             {
-                                arr.Add((float)float.Parse(strs[k], CultureInfo.InvariantCulture));
+                                arr.Add(float.Parse(strs[k], CultureInfo.InvariantCulture));
                             }
                         }
                         else if ((f.FieldType.Equals(typeof(List<double>))))
