@@ -34,8 +34,8 @@ public class AppConfig {
 
     public static int APPW = 1389;//当前屏幕宽度
     public static int APPH = 642;//当前屏幕高度
-    public static int AppMAXW = 2778; // 最大长度
-    public static int AppMAXH = 1284; // 最大宽度
+    public static int AppMAXW = APPDW; // 最大长度
+    public static int AppMAXH = APPDH; // 最大宽度
     public static int APPOFFSETX = 0;
     public static float APPSCALERATE = 1f;
 
