@@ -47,15 +47,15 @@ public class AnimationState : MonoBehaviour
         // Zero-duration tweens snap position and rotation at once. Hit mode needs at least four
         // seats.
         obj.transform.DOLocalMove(seats[0], 0);
-        float z1 = seats[0].x;
+        float fromX = seats[0].x;
         // The character is turned 180 on Y when the target lies left of the start. Setting reverse
         // inverts this choice.
-        bool flag = seats[1].x < z1;
+        bool flip = seats[1].x < fromX;
         if (reverse)
         {
-            flag = !flag;
+            flip = !flip;
         }
-        obj.transform.DOLocalRotate(new Vector3(0, flag ? 180 : 0), 0);
+        obj.transform.DOLocalRotate(new Vector3(0, flip ? 180 : 0), 0);
         obj.GetComponent<DragonBones.UnityArmatureComponent>().animation.Play("zou", -1);
         obj.transform.DOLocalMove(seats[1], 3f).OnComplete(WaitHit);
     }
@@ -64,13 +64,13 @@ public class AnimationState : MonoBehaviour
         obj.GetComponent<DragonBones.UnityArmatureComponent>().animation.Play(daiji[0], -1);
         // hit's facing is taken from seats[2] toward seats[3], because HitEnd leaves it at
         // seats[2].
-        float z1 = seats[2].x;
-        bool flag = seats[3].x < z1;
+        float fromX = seats[2].x;
+        bool flip = seats[3].x < fromX;
         if (reverse)
         {
-            flag = !flag;
+            flip = !flip;
         }
-        hit.transform.DOLocalRotate(new Vector3(0, flag ? 180 : 0), 0);
+        hit.transform.DOLocalRotate(new Vector3(0, flip ? 180 : 0), 0);
         hit.GetComponent<DragonBones.UnityArmatureComponent>().animation.Play("zou", -1);
         hit.transform.DOLocalMove(seats[3], 5f).OnComplete(Hit);
     }
@@ -87,40 +87,40 @@ public class AnimationState : MonoBehaviour
         // When obj finishes returning to seats[2], SetHit restarts the scene. hit's own return
         // tween has no callback.
         obj.transform.DOLocalMove(seats[2], 5f).OnComplete(SetHit);
-        float z1 = seats[3].x;
-        bool flag = seats[2].x < z1;
+        float fromX = seats[3].x;
+        bool flip = seats[2].x < fromX;
         if (reverse)
         {
-            flag = !flag;
+            flip = !flip;
         }
-        hit.transform.DOLocalRotate(new Vector3(0, flag ? 180 : 0), 0);
+        hit.transform.DOLocalRotate(new Vector3(0, flip ? 180 : 0), 0);
         hit.GetComponent<DragonBones.UnityArmatureComponent>().animation.Play("zou", -1);
         hit.transform.DOLocalMove(seats[2], 5f);
     }
     public void SetZou()
     {
-        float z1 = seats[index].x;
+        float fromX = seats[index].x;
         // With three seats, index 2 becomes 0, so the walk loops back to the first seat.
         index = (++index >= seats.Length) ? 0 : index;
-        bool flag = seats[index].x < z1;
+        bool flip = seats[index].x < fromX;
         if (reverse)
         {
-            flag = !flag;
+            flip = !flip;
         }
-        obj.transform.DOLocalRotate(new Vector3(0, flag ? 180 : 0), 0);
+        obj.transform.DOLocalRotate(new Vector3(0, flip ? 180 : 0), 0);
         obj.GetComponent<DragonBones.UnityArmatureComponent>().animation.Play("zou", -1);
         obj.transform.DOLocalMove(seats[index], 1.5f + RandomManager.Instance.NextFloat(2)).OnComplete(OnWalkEnd);
     }
     public void SetJump()
     {
-        float z1 = seats[index].x;
+        float fromX = seats[index].x;
         index = (++index >= seats.Length) ? 0 : index;
-        bool flag = seats[index].x < z1;
+        bool flip = seats[index].x < fromX;
         if (reverse)
         {
-            flag = !flag;
+            flip = !flip;
         }
-        obj.transform.DOLocalRotate(new Vector3(0, flag ? 180 : 0), 0);
+        obj.transform.DOLocalRotate(new Vector3(0, flip ? 180 : 0), 0);
         obj.GetComponent<DragonBones.UnityArmatureComponent>().animation.Play("zou", 1);
         obj.transform.DOLocalMove(seats[index], 0.66f).OnComplete(OnWalkEnd);
     }

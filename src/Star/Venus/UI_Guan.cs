@@ -15,13 +15,13 @@ namespace Star.Venus
             // The back button only closes this panel.
             btnBack.onClick.AddListener(CloseSelf);
             //创建鱼
-            GameObject text =   Instantiate(fishFab);
-            text.SetActive(true);
-            text.transform.parent = fish.transform;
+            GameObject fishObj =   Instantiate(fishFab);
+            fishObj.SetActive(true);
+            fishObj.transform.parent = fish.transform;
             // Zero-duration tweens apply unit scale and local origin at once, undoing the offset
             // left by reparenting.
-            text.transform.DOScale(1, 0);
-            text.transform.DOLocalMove(new Vector3(0, 0), 0);
+            fishObj.transform.DOScale(1, 0);
+            fishObj.transform.DOLocalMove(new Vector3(0, 0), 0);
         }
 
 		protected override void OnOpen(IUIData uiData = null)
