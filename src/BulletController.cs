@@ -47,8 +47,8 @@ public class BulletController : MonoBehaviour
             GameObject nFish = GameObject.Instantiate(nowFish);
             // The skin index is read from the source before it is hidden so the copy shows the
             // same look.
-            var nFishDragonB = nowFish.GetComponent<UnityArmatureComponent>();
-            var idx = nFishDragonB.armature.GetSlot("1_3").displayIndex;
+            var fishDragonB = nowFish.GetComponent<UnityArmatureComponent>();
+            var idx = fishDragonB.armature.GetSlot("1_3").displayIndex;
             nowFish.SetActive(false);
 
             nFish.SetActive(true);
@@ -61,13 +61,13 @@ public class BulletController : MonoBehaviour
                 nFish.transform.DORotate(new Vector3(0, 180, 0),0);   
             nFish.transform.DOMove(nowFish.transform.position, 0);
 
-            var DragonB = nFish.GetComponent<UnityArmatureComponent>();
-            DragonB.armature.GetSlot("1_3").displayIndex = idx;
-            DragonB.armature.GetSlot("1_2").displayIndex = idx;
-            DragonB.armature.GetSlot("1_1").displayIndex = idx;
-            DragonB.armature.GetSlot("1_4").displayIndex = idx;
-            DragonB.animation.Play("si", 2);
-            DragonB.AddEventListener(EventObject.COMPLETE, (string type, EventObject eventObject) =>
+            var nFishDragonB = nFish.GetComponent<UnityArmatureComponent>();
+            nFishDragonB.armature.GetSlot("1_3").displayIndex = idx;
+            nFishDragonB.armature.GetSlot("1_2").displayIndex = idx;
+            nFishDragonB.armature.GetSlot("1_1").displayIndex = idx;
+            nFishDragonB.armature.GetSlot("1_4").displayIndex = idx;
+            nFishDragonB.animation.Play("si", 2);
+            nFishDragonB.AddEventListener(EventObject.COMPLETE, (string type, EventObject eventObject) =>
             {
                 Destroy(nFish);
             });

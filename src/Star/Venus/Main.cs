@@ -792,42 +792,42 @@ namespace Star.Venus
 		/// </summary>
 		public void ChangeFish(int type,float depth)
 		{
-			var aqua = type == 1 ? Aquatic.transform.Find("bao").gameObject : Aquatic2.transform.Find("bao").gameObject;
+			var bao = type == 1 ? Aquatic.transform.Find("bao").gameObject : Aquatic2.transform.Find("bao").gameObject;
 			for (int i = 1; i < 6; i++)
 			{
-				aqua.transform.Find("bao" + i).gameObject.SetActive(false);
+				bao.transform.Find("bao" + i).gameObject.SetActive(false);
 			}
 			var index = Singleton<RandomManager>.Instance.NextInt(5) + 1;
 			Debug.Log("3显示宝藏" + index);
-			aqua.transform.Find("bao" + index).gameObject.SetActive(true);
+			bao.transform.Find("bao" + index).gameObject.SetActive(true);
 			
-			var fishList = type == 1 ? fishGroup1.gameObject : fishGroup2.gameObject;
-			fishList.DestroyChildren();
+			var fishGroup = type == 1 ? fishGroup1.gameObject : fishGroup2.gameObject;
+			fishGroup.DestroyChildren();
 			if (depth < 20)
 			{
 				for (int i = 0; i < 4; i++)
 				{
-					InitFish3(fishList,i %2 == 0? 2200 + i * 100 : -2200 - i * 100,1100- i* 500);
+					InitFish3(fishGroup,i %2 == 0? 2200 + i * 100 : -2200 - i * 100,1100- i* 500);
 				}
 			}else if (depth < 40)
 			{
 				for (int i = 0; i < 6; i++)
 				{
-					InitFish2(fishList,i %2 == 0? 2200 + i * 100 : -2200 - i * 100,1100 - i* 200);
+					InitFish2(fishGroup,i %2 == 0? 2200 + i * 100 : -2200 - i * 100,1100 - i* 200);
 				}
 			}else if (depth < 60)
 			{
 				for (int i = 0; i < 4; i++)
 				{
-					InitFish1(fishList,i %2 == 0? 2200 + i * 100 : -2200 - i * 100,1100- i* 300);
+					InitFish1(fishGroup,i %2 == 0? 2200 + i * 100 : -2200 - i * 100,1100- i* 300);
 				}
 			}else if (depth < 80)
 			{
-				InitFish4(fishList,-1100,0);
+				InitFish4(fishGroup,-1100,0);
 			}
 			else
 			{
-				InitFish5(fishList,2500,0);
+				InitFish5(fishGroup,2500,0);
 			}
 		}
 
